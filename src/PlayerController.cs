@@ -423,7 +423,7 @@ public class PlayerController : MonoBehaviour {
         
         
 
-        if (gm.gameState.Equals(GameManager.state.Game))
+        if (gm.gameState.Equals(GameManager.GameState.Play))
         {
             // tdt wraps to -0.01 every 0.6 s. The trigger then has its short depth of 0.05 for
             // about one frame before returning to 0.5.
@@ -483,7 +483,7 @@ public class PlayerController : MonoBehaviour {
 
             // Level n passes with 10 × n XP. Two stars need half the mission target and three
             // stars need the full target. For example, level 3 needs 30, then 200, then 400. This
-            // block runs every frame while the game state is Game and seconds is at or below zero.
+            // block runs every frame while the game state is Play and seconds is at or below zero.
             if (gm.seconds <= 0)
             {
                 if (gm.playerInfo.LevelCurrent == 1)
