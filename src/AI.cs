@@ -10,7 +10,7 @@ public class AI : MonoBehaviour
 	{
 		if (this.curNode == null)
 		{
-			this.FindStartNode();
+			this.curNode = this.FindStartNode();
 		}
 	}
 

@@ -62,6 +62,7 @@ public class MenuManager : MonoBehaviour
 
 	public void HidePanel(RectTransform panelRect)
 	{
+		panelRect.anchoredPosition = new Vector2(10000f, 10000f);
 	}
 
 	public void LoadLevel(int levelID)
