@@ -15,12 +15,15 @@ public static class Play
         Host.Frames(1);
     }
 
-    /// <summary>Fresh progress on the given level, its game scene loaded and one frame run.</summary>
-    public static GameManager Level(int level)
+    /// <summary>Fresh progress on the given level, its game scene loaded and one frame run (or none).</summary>
+    public static GameManager Level(int level, int frames = 1)
     {
         PlayerPrefs.DeleteAll();
         PlayerPrefs.SetInt("LevelCurrent", level);
-        Load("game");
+        Time.timeScale = 1f;
+        Scenes.Register();
+        Host.Load("game");
+        Host.Frames(frames);
         return Find<GameManager>("GameManager");
     }
 
