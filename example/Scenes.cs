@@ -202,6 +202,7 @@ public static class Scenes
         // Pedestrians: a copy of the man with a random model under its point, and a dog.
         GameObject man = Host.Prefab("Man", typeof(NavMeshAgent), typeof(ManAI));
         man.GetComponent<ManAI>().typeName = "citizen";
+        man.GetComponent<NavMeshAgent>().speed = 2f;
         Make("point", man.transform, new Vector3(0f, 1f, 0f));
         PeopleController people = new GameObject("People").AddComponent<PeopleController>();
         people.peopleMan = man;
