@@ -87,10 +87,10 @@ public class LevelTests
         Host.Frames(2);
         Assert.Equal(7.2f, pc.playerSpeed, 3);
         Assert.True(pc.anim.IsPlaying("run"));
-        Host.Seconds(6f);
+        Host.Seconds(6.5f);
         Assert.Equal(3.6f, pc.playerSpeed, 3);
         Assert.False(pc.runBut.interactable);
-        Host.Seconds(4.1f);
+        Host.Seconds(3.6f);
         Assert.True(pc.runBut.interactable);
     }
 
@@ -195,7 +195,7 @@ public class LevelTests
     public void TheClockRunsOutIntoALossOrAWinWhoseStarsAreKeptWhenBetter()
     {
         GameManager gm = Play.Level(2);
-        Host.Seconds(2.01f);
+        Host.Seconds(2.1f);
         Assert.Equal(58f, gm.seconds);
 
         Result(1, 9);
@@ -232,7 +232,7 @@ public class LevelTests
         Assert.Equal(1f, Time.timeScale);
         Assert.False(gm.shadow.activeSelf);
         gm.SetPlaySpeed(2f);
-        Host.Seconds(1.01f);
+        Host.Seconds(1.05f);
         Assert.Equal(58f, gm.seconds);
     }
 

@@ -16,6 +16,7 @@ namespace UnityEngine
         static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
         internal static bool building;
         internal static KeyCode pressed;
+        static double clock;
 
         /// <summary>Unscaled seconds a frame.</summary>
         public static float step = 0.02f;
@@ -58,7 +59,8 @@ namespace UnityEngine
             for (int i = 0; i < count; i++)
             {
                 Time.deltaTime = step * Time.timeScale;
-                Time.time += Time.deltaTime;
+                clock += Time.deltaTime;
+                Time.time = (float)clock;
                 Time.frameCount++;
                 List<MonoBehaviour> live = behaviours.ToList();
                 foreach (MonoBehaviour b in live.Where(b => Runs(b) && !b.started))
