@@ -148,7 +148,7 @@ public static class Scenes
         gm.playerInfo.LevelCurrent = 1;
         gm.playerInfo.LevelMax = 10;
         gm.levelInfo.levelTime = 60f;
-        gm.levelInfo.levelSpawnPos = Enumerable.Range(0, 10).Select(i => Make("Spawn" + (i + 1), null, new Vector3(0f, 0f, -i), new Type[0]).transform).ToArray();
+        gm.levelInfo.levelSpawnPos = Enumerable.Range(0, 10).Select(i => Make("Spawn" + (i + 1), null, new Vector3(0f, 0f, -i)).transform).ToArray();
         gm.xpInfo = Make("XPInfo", null, new Vector3(0f, 5f, 0f));
         gm.levelInfo.levelBox = new GameObject("LevelBox");
         GameObject cube = Make("LevelCube", gm.levelInfo.levelBox.transform, new Vector3(0f, 0f, 10f), typeof(BoxCollider), typeof(levelCube));

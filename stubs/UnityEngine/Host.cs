@@ -71,7 +71,10 @@ namespace UnityEngine
                 live.Where(Runs).ToList().ForEach(b => b.Send("Update"));
                 foreach (MonoBehaviour b in live.Where(b => !b.destroyed && b.gameObject.activeInHierarchy))
                 {
-                    b.routines.ToList().Where(c => c.Due).ToList().ForEach(c => c.Step());
+                    foreach (Coroutine c in b.routines.ToList().Where(c => c.Due))
+                    {
+                        c.Step();
+                    }
                     b.routines.RemoveAll(c => c.done);
                 }
                 live.Where(Runs).ToList().ForEach(b => b.Send("LateUpdate"));
