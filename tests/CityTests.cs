@@ -50,18 +50,13 @@ public class CityTests
         man.GetComponent<NavMeshAgent>().speed = 0f;
         Transform player = GameObject.Find("Player").transform;
         Vector3 at = man.transform.position;
-        player.position = at + new Vector3(72f, 0f, 0f);
-        Host.Seconds(4.1f);
-        Assert.True(man.anim.IsPlaying("Walk"));
-        player.position = at + new Vector3(76f, 0f, 0f);
-        Host.Seconds(4.1f);
-        Assert.False(man.anim.IsPlaying("Walk"));
-        player.position = at + new Vector3(72f, 0f, 0f);
-        Host.Seconds(1f);
-        Assert.False(man.anim.IsPlaying("Walk"));
-        player.position = at + new Vector3(69f, 0f, 0f);
-        Host.Seconds(1f);
-        Assert.True(man.anim.IsPlaying("Walk"));
+        // The player's distance, how long it stays there, and whether the man walks after.
+        foreach ((float distance, float seconds, bool walks) in new[] { (72f, 4.1f, true), (76f, 4.1f, false), (72f, 1f, false), (69f, 1f, true) })
+        {
+            player.position = at + new Vector3(distance, 0f, 0f);
+            Host.Seconds(seconds);
+            Assert.Equal(walks, man.anim.IsPlaying("Walk"));
+        }
         Assert.Equal(2f, man.GetComponent<NavMeshAgent>().speed);
 
         man.headButted = 2;

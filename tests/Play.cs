@@ -7,12 +7,12 @@ public static class Play
 {
     public static T Find<T>(string name) => GameObject.Find(name).GetComponent<T>();
 
-    public static void Load(string scene)
+    public static void Load(string scene, int frames = 1)
     {
         Time.timeScale = 1f;
         Scenes.Register();
         Host.Load(scene);
-        Host.Frames(1);
+        Host.Frames(frames);
     }
 
     /// <summary>Fresh progress on the given level, its game scene loaded and one frame run (or none).</summary>
@@ -20,10 +20,7 @@ public static class Play
     {
         PlayerPrefs.DeleteAll();
         PlayerPrefs.SetInt("LevelCurrent", level);
-        Time.timeScale = 1f;
-        Scenes.Register();
-        Host.Load("game");
-        Host.Frames(frames);
+        Load("game", frames);
         return Find<GameManager>("GameManager");
     }
 
