@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Camera jolt. While timer is above zero it counts down and shakes the camera about its resting
-/// local position; when it runs out the camera is put back at rest.
+/// local position; when it runs out the camera is put back at rest. While no time passes it holds still.
 /// </summary>
 public class camPamPma : MonoBehaviour
 {
@@ -17,7 +17,7 @@ public class camPamPma : MonoBehaviour
 
     void Update()
     {
-        if (timer > 0f)
+        if (timer > 0f && Time.deltaTime > 0f)
         {
             timer -= Time.deltaTime;
             if (timer > 0f)

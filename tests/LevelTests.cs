@@ -147,6 +147,11 @@ public class LevelTests
         pc.PlayerAttack();
         Host.Frames(2);
         Assert.Equal(0f, b.currentHp);
+        gm.ChangeState("Pause");
+        Vector3 held = pc.camJolt.transform.localPosition;
+        Host.Frames(50);
+        Assert.Equal(held, pc.camJolt.transform.localPosition);
+        gm.ChangeState("Play");
 
         Play.Bump(gm.PL, new Vector3(0f, 0f, 11f));
         Play.Bump(gm.PL, new Vector3(0f, 0f, 11f));
