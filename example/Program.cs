@@ -150,12 +150,15 @@ public static class Program
         Say($"mesh vertex written back: {mesh.vertices[1]}");
     }
 
+    /// <summary>The name of the star sprite on a level's button in the menu.</summary>
+    public static string Star(int level) => GameObject.Find("Level" + level).transform.Find("Image").GetComponent<Image>().sprite.name;
+
     static string Stars()
     {
         string s = "";
         for (int i = 1; i <= 10; i++)
         {
-            s += " " + i + ":" + GameObject.Find("Level" + i).transform.Find("Image").GetComponent<Image>().sprite.name;
+            s += " " + i + ":" + Star(i);
         }
         return "[" + s.Trim() + "]";
     }

@@ -4,8 +4,6 @@ using Xunit;
 
 public class MenuTests
 {
-    static string Star(int level) => GameObject.Find("Level" + level).transform.Find("Image").GetComponent<Image>().sprite.name;
-
     static MenuManager Menu(int levelEnded)
     {
         PlayerPrefs.DeleteAll();
@@ -22,7 +20,7 @@ public class MenuTests
         PlayerPrefs.SetInt("lvl1", 3);
         PlayerPrefs.SetInt("lvl2", 1);
         Play.Load("menu");
-        Assert.Equal(new[] { "3 stars", "1 star", "0 stars", "locked" }, new[] { Star(1), Star(2), Star(3), Star(4) });
+        Assert.Equal(new[] { "3 stars", "1 star", "0 stars", "locked" }, new[] { Program.Star(1), Program.Star(2), Program.Star(3), Program.Star(4) });
         Assert.Equal("blocked", Play.Find<Image>("Level4").sprite.name);
         Assert.False(GameObject.Find("Level4").transform.Find("Text").GetComponent<Text>().enabled);
         Assert.True(GameObject.Find("Level3").transform.Find("Text").GetComponent<Text>().enabled);
