@@ -243,7 +243,8 @@ public class ManAI : MonoBehaviour
 
     /// <summary>
     /// Speeds are 2 for walking, 6 for fleeing and 4.5 for chasing. Requesting 2 turns into fleeing
-    /// (state 1) once headButted is over 2. Any other value leaves state and speed unchanged.
+    /// (state 1) once headButted is over 2. 3 freezes the state during an attack and leaves the
+    /// speed unchanged.
     /// </summary>
     public void SetState(int i)
     {
@@ -309,6 +310,11 @@ public class ManAI : MonoBehaviour
                 state = 2;
                 agent.speed = 4.5f;
             }
+        }
+
+        if (i == 3)
+        {
+            state = 3;
         }
     }
 }

@@ -467,7 +467,7 @@ public class PlayerController : MonoBehaviour {
             }
 
            // Player Direction Code
-           if ((gm.JoyPos.y > 0.1f) || (gm.JoyPos.y < 0.2f))
+           if ((gm.JoyPos.y > 0.1f) || (gm.JoyPos.y < -0.2f))
            {
                 // With runSpeed 9, y 1 and walk focus 4, the cat moves 18 units per second, or 36
                 // while sprinting.

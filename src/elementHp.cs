@@ -124,12 +124,12 @@ public class elementHp : MonoBehaviour
     }
 
     /// <summary>
-    /// objCurrent rises on every call. partSpawn limits the rest to the first call after health
-    /// runs out.
+    /// partSpawn limits objCurrent and the rest to the first call after health runs out.
     /// </summary>
     void PleaseDie()// die event статика
     {
-        pl.objCurrent++;
+        if (!partSpawn)
+            pl.objCurrent++;
         if (gameObject.CompareTag("builds"))
         {
             if (!partSpawn)
@@ -176,7 +176,6 @@ public class elementHp : MonoBehaviour
                 GetComponent<BoxCollider>().size = new Vector3(0.1f, 0.1f, 0.1f);
 
 
-                GameObject.Find("GameManager").GetComponent<GameManager>().playerInfo.XP += maxHp;
                 partSpawn = true;
                 gameObject.layer = 9;
 

@@ -34,7 +34,8 @@ public class CityTests
         Play.Level(2);
         var dog = Play.Find<ManAI>("Dog");
         Assert.True(dog.anim.IsPlaying("Run"));
-        Host.Seconds(2.5f);
+        // The dog looks for the player on frames that are a multiple of 120.
+        Host.Frames(120 - Time.frameCount % 120);
         Assert.Equal(2, dog.state);
         Assert.Equal(4.5f, dog.GetComponent<NavMeshAgent>().speed);
         Host.Seconds(3f);

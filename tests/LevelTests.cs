@@ -156,7 +156,7 @@ public class LevelTests
         Play.Bump(gm.PL, new Vector3(0f, 0f, 11f));
         Play.Bump(gm.PL, new Vector3(0f, 0f, 11f));
         Assert.NotEqual(Vector3.zero, Play.Find<Rigidbody>("Bench").force);
-        Assert.Equal(30 + 10 + 10 + 10, gm.playerInfo.XP);
+        Assert.Equal(30 + 10 + 10, gm.playerInfo.XP);
     }
 
     [Fact]
