@@ -3,7 +3,6 @@ using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;
 
-// Token: 0x0200000B RID: 11
 public class GameManager : MonoBehaviour
 {
 	/// <summary>
@@ -354,77 +353,53 @@ public class GameManager : MonoBehaviour
 
 	private DateTime timeNow = default(DateTime);
 
-	// Token: 0x02000028 RID: 40
 	public enum GameState
 	{
-		// Token: 0x0400009A RID: 154
 		Play,
-		// Token: 0x0400009B RID: 155
 		Pause,
-		// Token: 0x0400009C RID: 156
 		Win,
-		// Token: 0x0400009D RID: 157
 		Lose
 	}
 
-	// Token: 0x0200002F RID: 47
 	[Serializable]
 	public struct PlayerData
 	{
-		// Token: 0x040000CA RID: 202
 		public int LevelCurrent;
 
-		// Token: 0x040000CB RID: 203
 		public int LevelEnded;
 
-		// Token: 0x040000CC RID: 204
 		public int LevelMax;
 
-		// Token: 0x040000CD RID: 205
 		public int Score;
 
-		// Token: 0x040000CE RID: 206
 		public int Star;
 
-		// Token: 0x040000CF RID: 207
 		public int PLEVEL;
 
-		// Token: 0x040000D0 RID: 208
 		public float currentHp;
 
-		// Token: 0x040000D1 RID: 209
 		public int maxHp;
 
-		// Token: 0x040000D2 RID: 210
 		public int XP;
 
-		// Token: 0x040000D3 RID: 211
 		public float speedCd;
 
-		// Token: 0x040000D4 RID: 212
 		public float timeForLevel;
 
-		// Token: 0x040000D5 RID: 213
 		public float PDAMAGE;
 
-		// Token: 0x040000D6 RID: 214
 		public int GAMEMODE;
 	}
 
-	// Token: 0x02000030 RID: 48
 	[Serializable]
 	public struct LevelData
 	{
-		// Token: 0x040000D7 RID: 215
 		public GameObject levelBox;
 
-		// Token: 0x040000D8 RID: 216
 		public Transform[] levelSpawnPos;
 
-		// Token: 0x040000D9 RID: 217
 		public float levelTime;
 
-		// Token: 0x040000DA RID: 218
 		public Text timerInfo;
 	}
 }

@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using UnityEngine.UI;
 
-// Token: 0x0200000C RID: 12
 public class MenuManager : MonoBehaviour
 {
 	private void Start()
@@ -139,23 +138,17 @@ public class MenuManager : MonoBehaviour
 
 	public MenuManager.PlayerData playerInfo;
 
-	// Token: 0x02000035 RID: 53
 	[Serializable]
 	public struct PlayerData
 	{
-		// Token: 0x040000F7 RID: 247
 		public int LevelCurrent;
 
-		// Token: 0x040000F8 RID: 248
 		public int LevelEnded;
 
-		// Token: 0x040000F9 RID: 249
 		public int LevelMax;
 
-		// Token: 0x040000FA RID: 250
 		public int Score;
 
-		// Token: 0x040000FB RID: 251
 		public int GAMEMODE;
 	}
 }
