@@ -79,9 +79,9 @@ public static class Scenes
             new GameObject(sound, typeof(AudioSource));
         }
         new GameObject("Cubecong");
-        GameObject cam = Make("Camera", null, new Vector3(0f, 10f, -10f), typeof(camPamPma), typeof(optimizeLOD), typeof(Optimizer));
+        GameObject cam = Make("Camera", null, new Vector3(0f, 10f, -10f), typeof(CameraJolt), typeof(optimizeLOD), typeof(Optimizer));
         cam.tag = "MainCamera";
-        pc.camJolt = cam.GetComponent<camPamPma>();
+        pc.camJolt = cam.GetComponent<CameraJolt>();
         cam.GetComponent<optimizeLOD>().on = true;
         cam.GetComponent<optimizeLOD>().dist = 200f;
         cam.GetComponent<optimizeLOD>().step = 5;

@@ -76,7 +76,7 @@ public class PlayerController : MonoBehaviour {
 
     public AudioSource soundManager;
 
-    public camPamPma camJolt;
+    public CameraJolt camJolt;
 
     public Text lvlXpText;
 

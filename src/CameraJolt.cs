@@ -4,7 +4,7 @@ using UnityEngine;
 /// Camera jolt. While timer is above zero it counts down and shakes the camera about its resting
 /// local position; when it runs out the camera is put back at rest. While no time passes it holds still.
 /// </summary>
-public class camPamPma : MonoBehaviour
+public class CameraJolt : MonoBehaviour
 {
     public float timer;
 
