@@ -47,8 +47,8 @@ public class AI : MonoBehaviour
 	{
 		// Picks uniformly among the next waypoints; a waypoint with an empty next_wps list makes
 		// the indexing throw.
-		int num = global::UnityEngine.Random.Range(0, this.curNode.GetComponent<WP>().next_wps.Length);
-		this.newNode = this.curNode.GetComponent<WP>().next_wps[num].gameObject;
+		int index = global::UnityEngine.Random.Range(0, this.curNode.GetComponent<WP>().next_wps.Length);
+		this.newNode = this.curNode.GetComponent<WP>().next_wps[index].gameObject;
 		this.preNode = this.curNode;
 		return this.newNode;
 	}
@@ -57,18 +57,18 @@ public class AI : MonoBehaviour
 	{
 		// If no waypoint is tagged WP, this returns the walker's own object.
 		GameObject result = base.gameObject;
-		GameObject[] array = GameObject.FindGameObjectsWithTag("WP");
-		float positiveInfinity = float.PositiveInfinity;
+		GameObject[] waypoints = GameObject.FindGameObjectsWithTag("WP");
+		float nearestSqrDistance = float.PositiveInfinity;
 		Vector3 position = base.transform.position;
-		foreach (GameObject gameObject in array)
+		foreach (GameObject waypoint in waypoints)
 		{
-			float sqrMagnitude = (gameObject.transform.position - position).sqrMagnitude;
+			float sqrMagnitude = (waypoint.transform.position - position).sqrMagnitude;
 			// Keeps the nearest waypoint by squared distance, which avoids a square root per
 			// candidate.
-			if (sqrMagnitude < positiveInfinity)
+			if (sqrMagnitude < nearestSqrDistance)
 			{
-				result = gameObject;
-				positiveInfinity = sqrMagnitude;
+				result = waypoint;
+				nearestSqrDistance = sqrMagnitude;
 			}
 		}
 		return result;

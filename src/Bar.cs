@@ -23,19 +23,19 @@ public class Bar : MonoBehaviour {
 	/// The value is clamped to 0..pmax before scaling, so the indicator's x scale stays within
 	/// 0..1. For example, pcur 30 with pmax 120 gives a scale of 0.25.
 	/// </summary>
-	public void SetCurrent(int a)
+	public void SetCurrent(int value)
 	{
-        if (a < 0)
+        if (value < 0)
         {
             pcur = 0;
         }
-        else if (a > pmax)
+        else if (value > pmax)
         {
             pcur = pmax;
         }
         else
         {
-            pcur = a;
+            pcur = value;
         }
 
         dx = (float)pcur / (float)pmax;
@@ -54,11 +54,11 @@ public class Bar : MonoBehaviour {
 	/// Values of zero or below are ignored. The bar picks up a new maximum on the next SetCurrent
 	/// call or frame.
 	/// </summary>
-	public void SetMax(int a)
+	public void SetMax(int value)
 	{
-        if (a > 0)
+        if (value > 0)
         {
-            pmax = a;
+            pmax = value;
         }
 	}
 

@@ -85,9 +85,9 @@ public class GameManager : MonoBehaviour
 		this.timeIm.fillAmount = this.timeAmount;
 	}
 
-	public void SetPlaySpeed(float di)
+	public void SetPlaySpeed(float scale)
 	{
-		Time.timeScale = di;
+		Time.timeScale = scale;
 	}
 
 	public void ChangeState(string state)

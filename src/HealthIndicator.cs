@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class HealthIndicator : MonoBehaviour
 {
-    private GameObject p;
+    private GameObject cam;
 
     public BotController botc;
 
@@ -12,7 +12,7 @@ public class HealthIndicator : MonoBehaviour
 
     void Awake()
     {
-        p = GameObject.Find("Camera");
+        cam = GameObject.Find("Camera");
     }
     void Update()
     {
@@ -32,6 +32,6 @@ public class HealthIndicator : MonoBehaviour
             }
         }
         // Faces the object named "Camera" every frame.
-        transform.LookAt(p.transform.position);
+        transform.LookAt(cam.transform.position);
     } 
 }

@@ -41,9 +41,9 @@ public class MenuManager : MonoBehaviour
 		}
 	}
 
-	public void SetGameMode(int a)
+	public void SetGameMode(int mode)
 	{
-		this.playerInfo.GAMEMODE = a;
+		this.playerInfo.GAMEMODE = mode;
 	}
 
 	private void SavePlayerData()

@@ -25,55 +25,55 @@ public class PeopleController : MonoBehaviour {
     /// </summary>
     IEnumerator MakePeople()
     {
-        GameObject[] _go = GameObject.FindGameObjectsWithTag("Node");
+        GameObject[] nodes = GameObject.FindGameObjectsWithTag("Node");
 
-        int _i = 0;
-        foreach (GameObject _t in _go)
+        int count = 0;
+        foreach (GameObject node in nodes)
         {
-            if (_t.transform.parent.name == "PEOPLES")
+            if (node.transform.parent.name == "PEOPLES")
             {
-                _i++;
+                count++;
             }
         }
 
-        NodeArray = new GameObject[_i];
+        NodeArray = new GameObject[count];
 
-        _i = 0;
-        foreach (GameObject _t in _go)
+        count = 0;
+        foreach (GameObject node in nodes)
         {
-            if (_t.transform.parent.name == "PEOPLES")
+            if (node.transform.parent.name == "PEOPLES")
             {
-                NodeArray[_i] = _t;
-                _i++;
+                NodeArray[count] = node;
+                count++;
             }
         }
 
         
 
-        int _max = peoples.Length;
+        int modelCount = peoples.Length;
 
         // One agent spawns every 0.25 s, so 40 agents take 10 s. At least one PEOPLES node must
         // exist, or the random index fails.
         for (int i = 0; i < peoplesMax; i++)
         {
-            GameObject _p = NodeArray[Random.Range(0, NodeArray.Length)];
+            GameObject spawnNode = NodeArray[Random.Range(0, NodeArray.Length)];
 
-            GameObject _g = (GameObject)Instantiate(peopleMan, _p.transform.position, Quaternion.Euler(Vector3.zero));
+            GameObject man = (GameObject)Instantiate(peopleMan, spawnNode.transform.position, Quaternion.Euler(Vector3.zero));
             // A random model from peoples is parented under the "point" child, and its Animation
             // drives ManAI.
-            GameObject _gChild = (GameObject)Instantiate(peoples[Random.Range(0,_max)], _g.transform.FindChild("point").position, Quaternion.Euler(Vector3.zero));
-            _g.GetComponent<ManAI>().curNode = _p;
-            _gChild.transform.parent = _g.transform.FindChild("point");
-            _g.GetComponent<ManAI>().anim = _gChild.GetComponent<Animation>();
+            GameObject model = (GameObject)Instantiate(peoples[Random.Range(0,modelCount)], man.transform.FindChild("point").position, Quaternion.Euler(Vector3.zero));
+            man.GetComponent<ManAI>().curNode = spawnNode;
+            model.transform.parent = man.transform.FindChild("point");
+            man.GetComponent<ManAI>().anim = model.GetComponent<Animation>();
 
             // typeName comes from the clone name. Models not listed here keep the ManAI default.
-            if (_gChild.name == "SimpleCitizens_Hippie_Black(Clone)" || _gChild.name == "SimpleCitizens_Hippie_Brown(Clone)" || _gChild.name == "SimpleCitizens_Hippie_White(Clone)")
+            if (model.name == "SimpleCitizens_Hippie_Black(Clone)" || model.name == "SimpleCitizens_Hippie_Brown(Clone)" || model.name == "SimpleCitizens_Hippie_White(Clone)")
             {
-                _g.GetComponent<ManAI>().typeName = "hippie";
+                man.GetComponent<ManAI>().typeName = "hippie";
             }
-            if (_gChild.name == "SimpleCitizens_Emo_Black(Clone)" || _gChild.name == "SimpleCitizens_Emo_Brown(Clone)" || _gChild.name == "SimpleCitizens_Emo_White(Clone)")
+            if (model.name == "SimpleCitizens_Emo_Black(Clone)" || model.name == "SimpleCitizens_Emo_Brown(Clone)" || model.name == "SimpleCitizens_Emo_White(Clone)")
             {
-                _g.GetComponent<ManAI>().typeName = "emo";
+                man.GetComponent<ManAI>().typeName = "emo";
             }
             
             

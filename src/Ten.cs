@@ -3,14 +3,14 @@ using UnityEngine;
 public class Ten : MonoBehaviour
 {
     Transform cam;
-    PlayerController gm;
+    PlayerController pl;
     float t;
     public int xp;
     // Use this for initialization
     void Start()
     {
         cam = GameObject.Find("Camera").transform;
-        gm = GameObject.Find("GameManager").GetComponent<PlayerController>();
+        pl = GameObject.Find("GameManager").GetComponent<PlayerController>();
 
         // Experience is credited once, on spawn, to both the saved total and the current level
         // progress.

@@ -29,7 +29,7 @@ public class elementHp : MonoBehaviour
     public Material matBuild;
     public Material matStandart;
 
-    float sus;
+    float sinkHp;
 
     void Awake()
     {
@@ -53,7 +53,7 @@ public class elementHp : MonoBehaviour
             gm = GameObject.Find("GameManager").GetComponent<GameManager>();
         }
 
-        sus = maxHp;
+        sinkHp = maxHp;
 
 
     }
@@ -198,12 +198,12 @@ public class elementHp : MonoBehaviour
             {
                 Debug.Log("i Can");
                 currentHp -= damage; // hp - your damage
-                // sus loses two less than damage per hit, so sinking lags health. With maxHp 100
-                // and damage 10, one hit leaves currentHp 90 and sus 92, so percentHpCurrent is
+                // sinkHp loses two less than damage per hit, so sinking lags health. With maxHp 100
+                // and damage 10, one hit leaves currentHp 90 and sinkHp 92, so percentHpCurrent is
                 // 92.
-                sus -= damage - 2;
+                sinkHp -= damage - 2;
 
-                percentHpCurrent = sus * 100 / maxHp;
+                percentHpCurrent = sinkHp * 100 / maxHp;
 
                 if (gameObject.transform.position.y < 0)// get position for build position
                 {
@@ -247,9 +247,9 @@ public class elementHp : MonoBehaviour
                 // Cube triggers deal double damage, but sinking progress uses the same damage - 2
                 // as a normal hit.
                 currentHp -= damage * 2f;    // hp - your damage
-                sus -= damage - 2;
+                sinkHp -= damage - 2;
 
-                percentHpCurrent = sus * 100 / maxHp;
+                percentHpCurrent = sinkHp * 100 / maxHp;
 
                 if (gameObject.transform.position.y < 0)// get position for build position
                 {
