@@ -20,12 +20,12 @@ public class AI : MonoBehaviour
 	{
 		if (this.curNode != null)
 		{
-			if (global::UnityEngine.Time.frameCount % 3 == 0)
+			if (Time.frameCount % 3 == 0)
 			{
 				// The rotation is eased toward the node only every third frame, which saves work
 				// at the cost of smoother turning.
 				Quaternion b = Quaternion.LookRotation(this.curNode.transform.position - base.transform.position);
-				base.transform.rotation = Quaternion.Slerp(base.transform.rotation, b, global::UnityEngine.Time.deltaTime * 3f * this.damping);
+				base.transform.rotation = Quaternion.Slerp(base.transform.rotation, b, Time.deltaTime * 3f * this.damping);
 			}
 			// A node counts as reached within 1.5 units; a speed high enough to overshoot that in
 			// one frame makes the walker circle the node.
@@ -33,7 +33,7 @@ public class AI : MonoBehaviour
 			{
 				// The walker moves along its own forward axis, so it steers only through the
 				// rotation above.
-				base.transform.Translate(Vector3.forward * this.speed * global::UnityEngine.Time.deltaTime);
+				base.transform.Translate(Vector3.forward * this.speed * Time.deltaTime);
 			}
 			else
 			{
@@ -47,7 +47,7 @@ public class AI : MonoBehaviour
 	{
 		// Picks uniformly among the next waypoints; a waypoint with an empty next_wps list makes
 		// the indexing throw.
-		int index = global::UnityEngine.Random.Range(0, this.curNode.GetComponent<WP>().next_wps.Length);
+		int index = UnityEngine.Random.Range(0, this.curNode.GetComponent<WP>().next_wps.Length);
 		this.newNode = this.curNode.GetComponent<WP>().next_wps[index].gameObject;
 		this.preNode = this.curNode;
 		return this.newNode;
@@ -83,7 +83,7 @@ public class AI : MonoBehaviour
 		this.speed = 0f;
 		// Random.Range with ints excludes the upper bound, so the pause lasts 3 to 11 whole
 		// seconds.
-		yield return new WaitForSeconds((float)global::UnityEngine.Random.Range(3, 12));
+		yield return new WaitForSeconds(UnityEngine.Random.Range(3, 12));
 		this.speed = 2f;
 		yield break;
 	}

@@ -38,7 +38,7 @@ public class Bar : MonoBehaviour {
             pcur = value;
         }
 
-        dx = (float)pcur / (float)pmax;
+        dx = (float)pcur / pmax;
         if (dx > 1f)
         {
             dx = 1f;
@@ -65,7 +65,7 @@ public class Bar : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
         // The bar is recomputed every frame, so direct writes to pcur or pmax still show.
-        dx = (float)pcur / (float)pmax;
+        dx = (float)pcur / pmax;
         if (dx > 1f)
         {
             dx = 1f;

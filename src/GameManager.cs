@@ -35,7 +35,7 @@ public class GameManager : MonoBehaviour
 		// Speed upgrade 0 gives a speedCd of 10 and 1.0 gives 5, so more upgrade means a shorter
 		// cooldown.
 		this.playerInfo.speedCd = 10f - 5f * this.speedAmount;
-		this.playerInfo.currentHp = (float)this.playerInfo.maxHp;
+		this.playerInfo.currentHp = this.playerInfo.maxHp;
 		// LevelCurrent is 1-based, so level 1 uses spawn index 0; a value of 0 or above the array
 		// length throws here.
 		Transform spawn = this.levelInfo.levelSpawnPos[this.playerInfo.LevelCurrent - 1];
@@ -63,7 +63,7 @@ public class GameManager : MonoBehaviour
 	{
 		// Dividing by a maxHp of 0 would give NaN or infinity, so Start must set maxHp before the
 		// first Update.
-		this.hpBar.fillAmount = this.playerInfo.currentHp / (float)this.playerInfo.maxHp;
+		this.hpBar.fillAmount = this.playerInfo.currentHp / this.playerInfo.maxHp;
 		this.xptext.text = this.playerInfo.XP.ToString();
 		// The cost for the next step of each upgrade rises with its level; for example, damage 0.2
 		// costs 500 + 500 = 1000 XP.

@@ -17,7 +17,7 @@ public class Optimizer : MonoBehaviour
 				this.vdist = this.trg[i].position - this.tr.position;
 			}
 		}
-		global::UnityEngine.Debug.Log("<color=red>LOD OBJS = " + this.g.Length + "</color>");
+		Debug.Log("<color=red>LOD OBJS = " + this.g.Length + "</color>");
 	}
 
 	private void Update()

@@ -152,7 +152,7 @@ public class elementHp : MonoBehaviour
                 // The amount is set on xpInfo before Instantiate so the spawned label carries it.
                 // The label itself appears at the GameManager's xpInfo position.
                 xpInfo.GetComponent<Ten>().xp = maxHp;
-                GameObject part = Instantiate(xpInfo, new Vector3(xp.transform.position.x, xp.transform.position.y, xp.transform.position.z), rot) as GameObject;
+                Instantiate(xpInfo, xp.transform.position, rot);
 
                 partSpawn = true;
             }
@@ -167,7 +167,7 @@ public class elementHp : MonoBehaviour
                 GameObject xp = GameObject.Find("GameManager").GetComponent<GameManager>().xpInfo;
 
                 xpInfo.GetComponent<Ten>().xp = maxHp;
-                GameObject part = Instantiate(xpInfo, new Vector3(xp.transform.position.x, xp.transform.position.y, xp.transform.position.z), rot) as GameObject;
+                Instantiate(xpInfo, xp.transform.position, rot);
 
 
                 GetComponent<Rigidbody>().isKinematic = false;
